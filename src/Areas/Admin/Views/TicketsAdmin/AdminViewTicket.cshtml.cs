@@ -18,6 +18,7 @@ namespace ASP
     using System.Web.UI;
     using System.Web.WebPages;
     using Microsoft.CSharp.RuntimeBinder;
+    using global_asax = HelpDesk.MvcApplication;
     
     public class _Page_Areas_Admin_Views_TicketsAdmin_AdminViewTicket_cshtml : System.Web.Mvc.WebViewPage<object>
     {

@@ -1,0 +1,1 @@
+<%@ Application Inherits="HelpDesk.MvcApplication" Language="C#" %>
