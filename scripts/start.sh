@@ -3,7 +3,7 @@
 # each mail in run/mail (a Maildir), fastcgi-mono-server4 and nginx. Run scripts/setup.sh first.
 set -euo pipefail
 cd "$(dirname "$0")/.."
-mkdir -p run/mail
+mkdir -p run/mail/tmp run/mail/new run/mail/cur
 for pidfile in run/*.pid; do
     [ -e "$pidfile" ] && kill "$(cat "$pidfile")" 2>/dev/null || true
 done
