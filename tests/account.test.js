@@ -1,12 +1,10 @@
 const { test } = require('node:test');
 const assert = require('node:assert');
-const { site, launch, sql, makeTicket, signIn } = require('./helpers');
+const { site, withPage, sql, makeTicket, signIn } = require('./helpers');
 
 test('signing in names the user on the ticket page and marks their comments; Logout ends the session', async () => {
     const t = makeTicket();
-    const browser = await launch();
-    try {
-        const page = await browser.newPage();
+    await withPage(async page => {
         await signIn(page, t.a, 'wrong');
         assert.strictEqual(await page.innerText('.text-danger'), 'Wrong user id or password.');
         await signIn(page, t.a, 'pw');
@@ -25,16 +23,12 @@ test('signing in names the user on the ticket page and marks their comments; Log
         await page.goto(ticketPage, { waitUntil: 'networkidle' });
         assert.strictEqual(await page.inputValue('#hdncurruser'), '');
         assert.strictEqual(await page.locator('.highlight_curr').count(), 0);
-    } finally {
-        await browser.close();
-    }
+    });
 });
 
 test('Change Password needs the current password, then only the new one signs in', async () => {
     const t = makeTicket();
-    const browser = await launch();
-    try {
-        const page = await browser.newPage();
+    await withPage(async page => {
         await signIn(page, t.a, 'pw');
         await page.goto(`${site}/Admin/TicketsAdmin/AdminViewTicket?ticketid=${t.ticket}`);
         await page.click('#navbarDropdownMenuLink');
@@ -53,7 +47,5 @@ test('Change Password needs the current password, then only the new one signs in
         assert.strictEqual(await page.innerText('.text-danger'), 'Wrong user id or password.');
         await signIn(page, t.a, 'secret2');
         assert.strictEqual(page.url(), `${site}/Admin/TicketsAdmin`);
-    } finally {
-        await browser.close();
-    }
+    });
 });

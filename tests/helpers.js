@@ -4,12 +4,18 @@ const { execFileSync } = require('node:child_process');
 
 const site = 'http://127.0.0.1:8080';
 
-function launch() {
-    return chromium.launch({
+// Runs fn with a page of a new headless Chromium, closed afterwards.
+async function withPage(fn) {
+    const browser = await chromium.launch({
         executablePath: '/usr/bin/chromium',
         args: ['--no-sandbox', '--disable-gpu', '--no-first-run', '--disable-background-networking',
             '--disable-component-update', '--disable-sync'],
     });
+    try {
+        return await fn(await browser.newPage());
+    } finally {
+        await browser.close();
+    }
 }
 
 // Runs SQL through psql; :'name' in it stands for vars[name]. Answers what the last statement printed.
@@ -43,4 +49,4 @@ async function signIn(page, userId, password) {
     await Promise.all([page.waitForNavigation(), page.click('button[type=submit]')]);
 }
 
-module.exports = { site, launch, sql, makeTicket, signIn };
+module.exports = { site, withPage, sql, makeTicket, signIn };

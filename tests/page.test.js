@@ -1,12 +1,10 @@
 const { test } = require('node:test');
 const assert = require('node:assert');
-const { site, launch, makeTicket } = require('./helpers');
+const { site, withPage, makeTicket } = require('./helpers');
 
 test('the ticket page opens inside its layout with all its own files and no script error', async () => {
     const { ticket } = makeTicket();
-    const browser = await launch();
-    try {
-        const page = await browser.newPage();
+    await withPage(async page => {
         const problems = [];
         page.on('pageerror', e => problems.push(e.message));
         page.on('response', r => { if (r.status() >= 400 && !r.url().endsWith('/favicon.ico')) problems.push(r.status() + ' ' + r.url()); });
@@ -18,7 +16,5 @@ test('the ticket page opens inside its layout with all its own files and no scri
         assert.ok(await page.isVisible('footer button:has-text("Submit as Open")'));
         assert.ok(await page.evaluate(() => [...document.images].every(i => i.complete && i.naturalWidth > 0)), 'every image loads');
         assert.deepStrictEqual(problems, []);
-    } finally {
-        await browser.close();
-    }
+    });
 });

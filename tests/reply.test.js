@@ -2,25 +2,22 @@ const { test } = require('node:test');
 const assert = require('node:assert');
 const fs = require('node:fs');
 const path = require('node:path');
-const { site, launch, sql, makeTicket, signIn } = require('./helpers');
+const { site, withPage, sql, makeTicket, signIn } = require('./helpers');
 
 const maildir = path.join(__dirname, '..', 'run', 'mail', 'new');
 const file = (name, text) => ({ name, mimeType: 'text/plain', buffer: Buffer.from(text) });
 const commentCount = ticket => sql(`SELECT count(*) FROM comments WHERE ticket_id = :'t'`, { t: ticket });
 
-async function openTicket(browser, t) {
-    const page = await browser.newPage();
+async function openTicket(page, t) {
     page.on('dialog', d => d.dismiss());
     await signIn(page, t.b, 'pw');
     await page.goto(`${site}/Admin/TicketsAdmin/AdminViewTicket?ticketid=${t.ticket}`, { waitUntil: 'networkidle' });
-    return page;
 }
 
 test('an answer with two files, submitted as Pending, is saved, shown, downloadable and mailed', async () => {
     const t = makeTicket();
-    const browser = await launch();
-    try {
-        const page = await openTicket(browser, t);
+    await withPage(async page => {
+        await openTicket(page, t);
         await page.click('#ddlassignee + .select2');
         await page.click(`.select2-results__option:text-is("Ben ${t.b}")`);
         await page.frameLocator('.cke_wysiwyg_frame').locator('body').click();
@@ -57,16 +54,13 @@ test('an answer with two files, submitted as Pending, is saved, shown, downloada
         const body = mails[0].slice(mails[0].indexOf('\n\n'));
         const order = ['Replaced the fuser ' + t.b, `Ann ${t.a} (${t.a})`, 'First <b>answer</b>', `Ben ${t.b} (${t.b})`, 'Second answer'].map(s => body.indexOf(s));
         assert.ok(order.every((at, i) => at > (i ? order[i - 1] : 0)), 'the answer, then the earlier comments with their authors');
-    } finally {
-        await browser.close();
-    }
+    });
 });
 
 test('submitting with no assignee or no text shows the page\'s messages and saves nothing', async () => {
     const t = makeTicket();
-    const browser = await launch();
-    try {
-        const page = await openTicket(browser, t);
+    await withPage(async page => {
+        await openTicket(page, t);
         await page.click('footer button:has-text("Submit as Open")');
         assert.strictEqual(await page.innerText('#spnddlassignee'), 'Please select assignee');
         assert.strictEqual(await page.innerText('#spndescerror'), 'Please enter description');
@@ -76,16 +70,13 @@ test('submitting with no assignee or no text shows the page\'s messages and save
         assert.ok(!(await page.isVisible('#spnddlassignee')));
         assert.strictEqual(await page.innerText('#spndescerror'), 'Please enter description');
         assert.strictEqual(commentCount(t.ticket), '2');
-    } finally {
-        await browser.close();
-    }
+    });
 });
 
 test('each chosen file is listed and uploaded once, and a file of a listed name replaces it', async () => {
     const t = makeTicket();
-    const browser = await launch();
-    try {
-        const page = await openTicket(browser, t);
+    await withPage(async page => {
+        await openTicket(page, t);
         let uploads = 0;
         page.on('request', r => { if (r.url().endsWith('/Upload')) uploads++; });
         const listed = () => page.evaluate(() => addfileList.map(f => f.filename + ':' + f.fileuniqueid));
@@ -102,9 +93,7 @@ test('each chosen file is listed and uploaded once, and a file of a listed name 
         assert.deepStrictEqual(after.slice(0, 2), before.slice(1));
         assert.strictEqual(uploads, 4);
         assert.strictEqual(await page.locator('#divattachment .p_btn').count(), 3);
-    } finally {
-        await browser.close();
-    }
+    });
 });
 
 test('UpdateTicket answers ErrorMessage and keeps nothing when no one is signed in or the mail cannot go', async () => {

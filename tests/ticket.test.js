@@ -1,12 +1,10 @@
 const { test } = require('node:test');
 const assert = require('node:assert');
-const { site, launch, makeTicket } = require('./helpers');
+const { site, withPage, makeTicket } = require('./helpers');
 
 test('the ticket page shows the ticket, its thread with each comment\'s own files, and the lists', async () => {
     const t = makeTicket();
-    const browser = await launch();
-    try {
-        const page = await browser.newPage();
+    await withPage(async page => {
         await page.goto(`${site}/Admin/TicketsAdmin/AdminViewTicket?ticketid=${t.ticket}`, { waitUntil: 'networkidle' });
         assert.strictEqual(await page.innerText('.ticket_no'), 'Ticket : #' + t.ticket);
         assert.strictEqual(await page.innerText('.ticket_name'), t.subject);
@@ -25,16 +23,12 @@ test('the ticket page shows the ticket, its thread with each comment\'s own file
         assert.deepStrictEqual(await page.$$eval('#ddlpriority option', os => os.map(o => o.text)), ['-- Select --', 'Low', 'Normal', 'High', 'Urgent']);
         assert.deepStrictEqual(await page.$$eval('#ddlbrand option', os => os.map(o => o.text)), ['-- Select --', 'Brightway Rewards', 'Brightway Travel']);
         assert.strictEqual(await page.inputValue('#hdntickettoreply'), t.a);
-    } finally {
-        await browser.close();
-    }
+    });
 });
 
 test('the dashboard lists the tickets with status and assignee, marks the one asked for and opens each', async () => {
     const t = makeTicket();
-    const browser = await launch();
-    try {
-        const page = await browser.newPage();
+    await withPage(async page => {
         await page.goto(`${site}/Admin/TicketsAdmin/TicketDashboard?ticketno=${t.ticket}`);
         const row = page.locator('tr', { has: page.locator(`a:text-is("${t.subject}")`) });
         assert.deepStrictEqual(await row.locator('td').allInnerTexts(), [t.ticket, t.subject, 'New', 'Ann ' + t.a]);
@@ -46,7 +40,5 @@ test('the dashboard lists the tickets with status and assignee, marks the one as
         assert.strictEqual(page.url(), `${site}/Admin/TicketsAdmin/AdminViewTicket?ticketid=${t.ticket}`);
         await page.waitForSelector('.thread_block');
         assert.strictEqual(await page.innerText('.ticket_name'), t.subject);
-    } finally {
-        await browser.close();
-    }
+    });
 });
