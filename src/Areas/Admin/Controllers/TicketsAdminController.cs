@@ -58,7 +58,7 @@ namespace HelpDesk.Areas.Admin.Controllers
         {
             return TicketDashboard(null);
         }
-    
+
         [HttpPost]
         public ActionResult Upload()
         {
