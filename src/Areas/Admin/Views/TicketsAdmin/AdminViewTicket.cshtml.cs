@@ -1111,6 +1111,7 @@ WriteLiteral("\r\n                        savedata(ctrl, objINIT);\r\n          
 
                         //------buttons
                         var buttons = """";
+                        //$('.dropup').html("""");
                         /*
                         $.each(res[3], function (i, v) {
                             if (i == 0) {
