@@ -13,7 +13,7 @@ dotnet build src/HelpDesk.csproj -nologo -v quiet
 mkdir -p src/assets/css src/assets/js src/Scripts/ckfinder
 cp node_modules/select2/dist/css/select2.min.css node_modules/bootstrap/dist/css/bootstrap.min.css src/assets/css/
 cp node_modules/bootstrap-tagsinput/dist/bootstrap-tagsinput.css src/assets/css/tagsinput.css
-cp node_modules/select2/dist/js/select2.min.js src/assets/js/
+cp node_modules/select2/dist/js/select2.min.js node_modules/dompurify/dist/purify.min.js src/assets/js/
 cp node_modules/bootstrap-tagsinput/dist/bootstrap-tagsinput.js src/assets/js/tagsinput.js
 cp node_modules/jquery/dist/jquery.min.js node_modules/bootstrap/dist/js/bootstrap.bundle.min.js src/Scripts/
 rm -rf src/Scripts/ckeditor && cp -r node_modules/ckeditor4 src/Scripts/ckeditor

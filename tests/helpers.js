@@ -28,15 +28,15 @@ function sql(text, vars = {}) {
 // Two agents in two teams, and a ticket assigned to the first with one comment by each; the first comment has a file.
 function makeTicket() {
     const tag = Date.now().toString(36) + Math.floor(Math.random() * 1e4);
-    const ids = { a: 'A' + tag, b: 'B' + tag, subject: 'Printer ' + tag };
+    const ids = { a: 'A' + tag, b: 'B' + tag, subject: 'Printer <Floor 2> ' + tag };
     const [ticket, first, second] = sql(`
         INSERT INTO users VALUES (:'a', 'Ann ' || :'a', 'pw', :'a' || '@localhost', 'Team ' || :'a'),
                                  (:'b', 'Ben ' || :'b', 'pw', :'b' || '@localhost', 'Team ' || :'b');
         WITH t AS (INSERT INTO tickets (subject, generated_by, generated_by_name, assignee)
-                   VALUES (:'subject', 'rita@localhost', 'Rita Requester', :'a') RETURNING ticket_id),
+                   VALUES (:'subject', 'rita@localhost', 'Rita <Requests>', :'a') RETURNING ticket_id),
              c1 AS (INSERT INTO comments (ticket_id, user_id, comment, created) SELECT ticket_id, :'a', 'First <b>answer</b>', now() - interval '1 hour' FROM t RETURNING row_id),
              c2 AS (INSERT INTO comments (ticket_id, user_id, comment, created) SELECT ticket_id, :'b', 'Second answer', now() FROM t RETURNING row_id),
-             f AS (INSERT INTO ticket_files (reference_id, file_name, fileuniqueid) SELECT row_id, 'log.txt', 'f' || :'a' FROM c1)
+             f AS (INSERT INTO ticket_files (reference_id, file_name, fileuniqueid) SELECT row_id, 'log <v1>.txt', 'f' || :'a' FROM c1)
         SELECT (SELECT ticket_id FROM t) || ',' || (SELECT row_id FROM c1) || ',' || (SELECT row_id FROM c2);`, ids).split(',');
     return { ...ids, ticket, first, second };
 }

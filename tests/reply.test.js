@@ -83,16 +83,16 @@ test('each chosen file is listed and uploaded once, and a file of a listed name 
         const settled = n => page.waitForFunction(n => addfileList.length == n && addfileList.every(f => f.fileuniqueid), n);
         await page.setInputFiles('input[type=file]', [file('one.txt', '1'), file('two.txt', '2')]);
         await settled(2);
-        await page.setInputFiles('input[type=file]', [file('three.txt', '3')]);
+        await page.setInputFiles('input[type=file]', [file('three <v3>.txt', '3')]);
         await settled(3);
         const before = await listed();
         await page.setInputFiles('input[type=file]', [file('one.txt', 'new')]);
         await page.waitForFunction(id => addfileList.some(f => f.filename == 'one.txt' && f.fileuniqueid && f.fileuniqueid != id), before[0].split(':')[1]);
         const after = await listed();
-        assert.deepStrictEqual(after.map(f => f.split(':')[0]), ['two.txt', 'three.txt', 'one.txt']);
+        assert.deepStrictEqual(after.map(f => f.split(':')[0]), ['two.txt', 'three <v3>.txt', 'one.txt']);
         assert.deepStrictEqual(after.slice(0, 2), before.slice(1));
         assert.strictEqual(uploads, 4);
-        assert.strictEqual(await page.locator('#divattachment .p_btn').count(), 3);
+        assert.deepStrictEqual((await page.locator('#divattachment .p_btn').allInnerTexts()).map(s => s.trim()), ['two...', 'three <v3>...', 'one...']);
     });
 });
 

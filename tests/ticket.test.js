@@ -8,14 +8,14 @@ test('the ticket page shows the ticket, its thread with each comment\'s own file
         await page.goto(`${site}/Admin/TicketsAdmin/AdminViewTicket?ticketid=${t.ticket}`, { waitUntil: 'networkidle' });
         assert.strictEqual(await page.innerText('.ticket_no'), 'Ticket : #' + t.ticket);
         assert.strictEqual(await page.innerText('.ticket_name'), t.subject);
-        assert.match(await page.innerText('.ticket_info'), /^\d{2} \w{3} \d{4} \d{2}:\d{2}\s*Rita Requester\s*rita@localhost$/);
+        assert.match(await page.innerText('.ticket_info'), /^\d{2} \w{3} \d{4} \d{2}:\d{2}\s*Rita <Requests>\s*rita@localhost$/);
         const headings = await page.$$eval('.thread_heading', hs => hs.map(h => h.innerText));
         assert.strictEqual(headings.length, 2);
         assert.match(headings[0], new RegExp(`^Ann ${t.a} \\(${t.a}\\)\\s*\\d{2} \\w{3} \\d{4} \\d{2}:\\d{2}$`));
         assert.match(headings[1], new RegExp(`^Ben ${t.b} \\(${t.b}\\)`));
         assert.strictEqual(await page.innerHTML('.thread_block:first-child .thread_comment'), 'First <b>answer</b>');
         const links = await page.$$eval('.thread_block', bs => bs.map(b => [...b.querySelectorAll('a[download]')].map(a => a.getAttribute('href'))));
-        assert.deepStrictEqual(links, [[`/Uploads/TicketFiles/f${t.a}$@$log.txt`], []]);
+        assert.deepStrictEqual(links, [[`/Uploads/TicketFiles/f${t.a}$@$log <v1>.txt`], []]);
 
         const groups = await page.$$eval('#ddlassignee optgroup', gs => Object.fromEntries(gs.map(g => [g.label, [...g.children].map(o => o.value + ':' + o.text)])));
         assert.deepStrictEqual(groups['Team ' + t.a], [`${t.a}:Ann ${t.a}`]);
